@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class PathShow : MonoBehaviour {
+
+	public Transform[] AllPaths;
+	public Color Cgizmoz;
+	
+
+	void OnDrawGizmos(){
+			
+			// The result includes this transform at index 0 and all deeper children, listed
+			// depth-first.
+			AllPaths = GetComponentsInChildren<Transform> ();
+			
+						for (int i =0; i<AllPaths.Length; i++) {
+				
+								// Lines start from i = 2, so they join child 1 to 2, 2 to 3, and
+								// so on. Example: 4 children give 3 lines.
+								if (i > 1 && AllPaths [i] != transform) {
+					
+										int a = i - 1;
+					
+										Gizmos.DrawLine (AllPaths [a].position, AllPaths [i].position);
+					
+										
+					
+								}
+				
+						}
+			
+	}
+	
+}
