@@ -12,8 +12,7 @@ public class LevelSelection : MonoBehaviour {
 	public int levelOpen;
 	public AudioClip bsound;
 	void Awake(){
-		// Every saved key is cleared first, so LevelOpen reads 0 here and becomes 1.
-		PlayerPrefs.DeleteAll ();
+		// With no level finished yet LevelOpen reads 0, and becomes 1.
 		if (PlayerPrefs.GetInt ("LevelOpen")==0) {
 			PlayerPrefs.SetInt ("LevelOpen", 1);
 		}
