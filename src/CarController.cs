@@ -455,21 +455,18 @@ public class CarController : MonoBehaviour
                             }
                             if (hit.collider.gameObject == joystick)
                             {
-                                // The touch lift also needs isUp. isjoystickup flips on every
-                                // joystick tap, whether or not an animation started.
+                                // isjoystickup flips on every joystick tap, whether or not an
+                                // animation started.
                                 if (isjoystickup == true)
                                 {
-                                    if (isUp == true)
+                                    if (isliftUp == false)
                                     {
-                                        if (isliftUp == false)
-                                        {
-                                            hit.collider.gameObject.GetComponent<SpriteRenderer>().sprite = joyReverse;
-                                            FolkLifter.GetComponent<Animation>().Play("lifterUp");
-                                            transform.GetComponent<Rigidbody>().isKinematic = true;
-                                            // Fixed 1.5 s delay, unlike the mouse path, which
-                                            // waits for the clip length.
-                                            Invoke("LiftIsUp", 1.5f);
-                                        }
+                                        hit.collider.gameObject.GetComponent<SpriteRenderer>().sprite = joyReverse;
+                                        FolkLifter.GetComponent<Animation>().Play("lifterUp");
+                                        transform.GetComponent<Rigidbody>().isKinematic = true;
+                                        // Fixed 1.5 s delay, unlike the mouse path, which
+                                        // waits for the clip length.
+                                        Invoke("LiftIsUp", 1.5f);
                                     }
                                 }
                                 else if (isliftUp == true)
