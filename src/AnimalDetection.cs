@@ -27,7 +27,7 @@ public class AnimalDetection : MonoBehaviour
 	}
     void OnTriggerEnter(Collider col)
     {
-
+        counter++;
     }
 
     void TaskComplete()
