@@ -18,8 +18,7 @@ public class Detection : MonoBehaviour
     private void OnTriggerEnter(Collider collision)
     {
 
-        // body's collider is switched off on both entry and exit here, and
-        // characterControllerParking is what enables it again.
+        // body's collider is switched off while the van is inside a zone and on again when it leaves.
         if (collision.GetComponent<Collider>().tag == "BarriorEmptyObject")
         {
             Barrior.GetComponent<Animation>().Play("BarriorUP");
@@ -43,18 +42,18 @@ public class Detection : MonoBehaviour
         if (col.GetComponent<Collider>().tag == "BarriorEmptyObject")
         {
             Barrior.GetComponent<Animation>().Play("BarriorDown");
-            body.GetComponent<Collider>().enabled = false;
+            body.GetComponent<Collider>().enabled = true;
         }
         if (col.GetComponent<Collider>().tag == "Jail1BarriorEmptyObject")
         {
             BostalJailBarrior.GetComponent<Animation>().Play("Jail1BrriorDown");
-            body.GetComponent<Collider>().enabled = false;
+            body.GetComponent<Collider>().enabled = true;
         }
 
         if (col.GetComponent<Collider>().tag == "Jail2BarriorEmptyObject")
         {
             CentralJailBarrior.GetComponent<Animation>().Play("Jail2BrriorDown");
-            body.GetComponent<Collider>().enabled = false;
+            body.GetComponent<Collider>().enabled = true;
         }
     }
 }
