@@ -1,6 +1,6 @@
 // Plain stand-in of the Unity engine's object model (objects, components, scripts, transforms) and
 // Host, the host's part: the scene registry, the frame step and the input feed. Only what the
-// game's scripts use; ../../../shared/DESIGN.md says how it behaves.
+// game's scripts use; the README says how it behaves.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -204,6 +204,11 @@ namespace UnityEngine
         public static void Load(int buildIndex)
         {
             pending = -1;
+            if (!builders.ContainsKey(buildIndex))
+            {
+                Debug.Log("scene " + buildIndex + " is not in the build");
+                return;
+            }
             foreach (MonoBehaviour m in Scripts().Where(m => m.awoken))
             {
                 if (Live(m)) m.Send("OnDisable");
