@@ -117,13 +117,10 @@ public class CarController : MonoBehaviour
 
     public GameObject[] sparks;
 
-    bool isUp;
-
     // Use this for initialization
 
     void Start()
     {
-        isUp = false;
         isliftUp = false;
         GameObject.FindWithTag("controllsCamera").GetComponent<AudioSource>().volume = 0.5f;
         isGameStart = true;
