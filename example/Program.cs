@@ -28,7 +28,7 @@ public static class Program
         string[] a = line.Split('#')[0].Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (a.Length == 0) return;
         GameObject target = null, other = null;
-        if (a.Length > 1 && !new[] { "frames", "key", "mouse", "touch", "platform" }.Contains(a[0]) && (target = Host.Lookup(a[1])) == null)
+        if (a.Length > 1 && new[] { "click", "enter", "stay", "exit", "hit", "collide", "part", "place", "show" }.Contains(a[0]) && (target = Host.Lookup(a[1])) == null)
         {
             Console.WriteLine("no object " + a[1]);
             return;
