@@ -20,9 +20,9 @@ public class AnimalDetection : MonoBehaviour
 	{
 	    if (counter >= target)
 	    {
-            // Checked each frame, so another one-second call is queued every frame while the goal
-            // holds.
+            // One one-second call is queued, then the check stops.
             Invoke("TaskComplete", 1f);
+            enabled = false;
 	    }   
 	}
     void OnTriggerEnter(Collider col)

@@ -342,22 +342,23 @@ public class CarController : MonoBehaviour
 
                             if (isjoystickup == true)
                             {
-                                if (isliftUp == false)
+                                if (isliftUp == false && !transform.GetComponent<Rigidbody>().isKinematic)
                                 {
                                     hit.collider.gameObject.GetComponent<SpriteRenderer>().sprite = joyReverse;
                                     FolkLifter.GetComponent<Animation>().Play("lifterUp");
                                     // Kinematic freezes the van while the lift animates, and
-                                    // IsLifterUp clears it after the clip length.
+                                    // IsLifterUp clears it after the clip length. Until then a
+                                    // click on the joystick starts nothing.
                                     transform.GetComponent<Rigidbody>().isKinematic = true;
                                     StartCoroutine(IsLifterUp(FolkLifter.GetComponent<Animation>()["lifterUp"].length, true));
                                 }
                             }
-                            else if (isliftUp == true)
+                            else if (isliftUp == true && !transform.GetComponent<Rigidbody>().isKinematic)
                             {
                                 hit.collider.gameObject.GetComponent<SpriteRenderer>().sprite = joyForward;
                                 FolkLifter.GetComponent<Animation>().Play("lifterDown");
                                 transform.GetComponent<Rigidbody>().isKinematic = true;
-                                StartCoroutine(IsLifterUp(FolkLifter.GetComponent<Animation>()["lifterUp"].length, false));
+                                StartCoroutine(IsLifterUp(FolkLifter.GetComponent<Animation>()["lifterDown"].length, false));
                             }
 
                         }
@@ -588,7 +589,7 @@ public class CarController : MonoBehaviour
             GetCollider(0).steerAngle = steer;
             GetCollider(1).steerAngle = steer;
 
-            // A positive brake cuts rear motor torque for the frame. With no brake, all brake
+            // A positive brake cuts all motor torque for the frame. With no brake, all brake
             // torque is released.
             if (brake > 0)
             {
@@ -597,6 +598,8 @@ public class CarController : MonoBehaviour
                 GetCollider(2).brakeTorque = brake;
                 GetCollider(3).brakeTorque = brake;
 
+                GetCollider(0).motorTorque = 0;
+                GetCollider(1).motorTorque = 0;
                 GetCollider(2).motorTorque = 0;
                 GetCollider(3).motorTorque = 0;
             }
@@ -688,6 +691,8 @@ public class CarController : MonoBehaviour
         GetCollider(2).brakeTorque = GetComponent<Rigidbody>().mass * 0.9f;
         GetCollider(3).brakeTorque = GetComponent<Rigidbody>().mass * 0.9f;
 
+        GetCollider(0).motorTorque = 0;
+        GetCollider(1).motorTorque = 0;
         GetCollider(2).motorTorque = 0;
         GetCollider(3).motorTorque = 0;
     }

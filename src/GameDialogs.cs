@@ -170,6 +170,7 @@ public class GameDialogs : MonoBehaviour
             if (a)
             {
                 ShowAdd();
+                Time.timeScale = 0;
             }
 
 
@@ -217,6 +218,10 @@ public class GameDialogs : MonoBehaviour
         if (isShow)
         {
 
+            GameObject.FindWithTag("joystick").GetComponent<EasyJoystick>().enabled = false;
+            GameObject.FindWithTag("stuntButton").GetComponent<EasyButton>().enabled = false;
+
+            Time.timeScale = 0;
             TimeController.isGamePaused = true;
             timesup.SetActive(true);
             tunnelCamera.SetActive(false);

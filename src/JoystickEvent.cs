@@ -39,9 +39,13 @@ public class JoystickEvent : MonoBehaviour {
 	void On_JoystickMove(MovingJoystick move){
 		if (!GamePlay.isJumpStarted && move.joystickName == "Move_Turn_Joystick")
 		{
-			if(Mathf.Abs(move.joystickAxis.y) < 0)
+			if(move.joystickAxis.y < 0)
 			{
 				Animal.GetComponent<Animation> () ["walk"].speed = -1;
+			}
+			else
+			{
+				Animal.GetComponent<Animation> () ["walk"].speed = 1;
 			}
 			if (!GamePlay.myjumpanimation) {
 				Animal.GetComponent<Animation> ().CrossFade ("walk", 0.3f);

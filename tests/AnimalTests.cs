@@ -46,6 +46,7 @@ public class AnimalTests : Play
         Assert.False(Active("Success"));
         Run("frames 1");
         Assert.True(Active("Success"));
+        Assert.False(Get<AnimalDetection>("Goal").IsInvoking("TaskComplete"));
     }
 
     [Fact]

@@ -27,6 +27,7 @@ public class LevelTests : Play
         Assert.False(Active("Paused"));
         Run("frames 150", "key Escape", "frames 1");
         Assert.True(Active("Paused") && TimeController.isGamePaused);
+        Assert.Equal(0, Time.timeScale);
         Run("click MainCamera Btn_Resume");
         Assert.False(Active("Paused") || TimeController.isGamePaused);
         Run("key Escape", "frames 1");

@@ -125,7 +125,8 @@ public class VanTests : Play
         Run("mouse 520 100 down", "frames 1", "mouse 520 100 up");
         Assert.Equal("lifterUp", Get<Animation>("ForkLift").playing);
         Assert.True(Get<Rigidbody>("Van").isKinematic);
-        Run("frames 90");
+        // A second click while the lift rises starts nothing.
+        Run("mouse 520 100 down", "frames 1", "mouse 520 100 up", "frames 99");
         Assert.True(Get<CarController>("Van").isliftUp);
         Assert.False(Get<Rigidbody>("Van").isKinematic);
         Run("mouse 520 100 down", "frames 91");

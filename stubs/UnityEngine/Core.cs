@@ -100,6 +100,8 @@ namespace UnityEngine
         public void InvokeRepeating(string method, float time, float rate) =>
             Host.timers.Add(new Host.Timer { owner = this, method = method, due = Host.time + time, rate = rate });
 
+        public bool IsInvoking(string method) => Host.timers.Any(t => t.owner == this && t.method == method);
+
         public void StartCoroutine(IEnumerator routine)
         {
             var t = new Host.Timer { owner = this, routine = routine };
