@@ -140,7 +140,7 @@ public class CarController : MonoBehaviour
         // Stored as the integer value of the enum. Update compares against it to pick the mouse
         // branch (0 or 7) or the touch branch (anything else).
         platform = (int)Application.platform;
-        carscript = (CarController)transform.GetComponent("CarController");
+        carscript = GetComponent<CarController>();
         flag = false;
 
         // Only the screen x is replaced, so each pad keeps its screen height and its depth from
@@ -148,29 +148,26 @@ public class CarController : MonoBehaviour
         // 180.
         Vector3 temp = hcamera.WorldToScreenPoint(GasPad.transform.position);
         temp.x = Screen.width - Utils.getX(70);
-        Vector3 final = hcamera.ScreenToWorldPoint(temp);
-        GasPad.transform.position = final;
+        GasPad.transform.position = hcamera.ScreenToWorldPoint(temp);
 
         temp = hcamera.WorldToScreenPoint(BreakPad.transform.position);
         temp.x = Screen.width - Utils.getX(180);
-        final = hcamera.ScreenToWorldPoint(temp);
-        BreakPad.transform.position = final;
+        BreakPad.transform.position = hcamera.ScreenToWorldPoint(temp);
 
         temp = hcamera.WorldToScreenPoint(GearPad.transform.position);
         temp.x = Screen.width - Utils.getX(70);
-        final = hcamera.ScreenToWorldPoint(temp);
-        GearPad.transform.position = final;
+        GearPad.transform.position = hcamera.ScreenToWorldPoint(temp);
 
         // Steer base controller initialization
         divider = 270.0f / PlayerPrefs.GetInt("steer", 30);
 
         // A missing key reads as 0, so two-wheel drive is the default.
-        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1 ? true : false;
+        isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive") == 1;
 
-        sound_carIdle = (AudioClip)Resources.Load("Sounds/ENGINE IDLE", typeof(AudioClip));
+        sound_carIdle = Resources.Load<AudioClip>("Sounds/ENGINE IDLE");
 
         // Steering Controller
-        handleTexture = (Texture2D)Resources.Load("handle", typeof(Texture2D));
+        handleTexture = Resources.Load<Texture2D>("handle");
 
         // These sources are created here, so SoundStop, stopAllSounds and Update must not run
         // before Start.
@@ -583,7 +580,7 @@ public class CarController : MonoBehaviour
                 // Half the mass is used as torque on every wheel, so a 2000 kg body gives 1000.
                 brake = GetComponent<Rigidbody>().mass * 0.5f; // make it automatic
             }
-            power = power * enginePower * 1;
+            power = power * enginePower;
 
             // Only colliders 0 and 1 steer, and steer is not changed in this class.
             GetCollider(0).steerAngle = steer;

@@ -40,7 +40,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
-        internal Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
 
         /// <summary>Self first, then the children depth first.</summary>
         internal IEnumerable<GameObject> Tree() => new[] { this }.Concat(transform.children.SelectMany(c => c.gameObject.Tree()));
@@ -72,7 +71,6 @@ namespace UnityEngine
         public string tag => gameObject.tag;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(string type) => gameObject.GetComponent(type);
         public T[] GetComponentsInChildren<T>() => gameObject.Tree().SelectMany(g => g.GetComponents<T>()).ToArray();
     }
 

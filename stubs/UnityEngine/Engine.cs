@@ -77,12 +77,6 @@ namespace UnityEngine
     public static class Resources
     {
         public static T Load<T>(string path) where T : Object, new() => new T { name = path };
-        public static Object Load(string path, Type type)
-        {
-            var asset = (Object)Activator.CreateInstance(type);
-            asset.name = path;
-            return asset;
-        }
     }
 
     public static class Debug
