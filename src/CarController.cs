@@ -55,7 +55,7 @@ public class CarController : MonoBehaviour
     public float totalRotation;
     bool reachedMaxRotation;
     bool isMouseUp;
-    int platform;
+    RuntimePlatform platform;
     RaycastHit hitt;
 
     public int i;
@@ -137,9 +137,8 @@ public class CarController : MonoBehaviour
         isjoystickup = true;
         apply_gas = false;
         apply_brakes = false;
-        // Stored as the integer value of the enum. Update compares against it to pick the mouse
-        // branch (0 or 7) or the touch branch (anything else).
-        platform = (int)Application.platform;
+        // Update picks the mouse branch in the editor and the touch branch anywhere else.
+        platform = Application.platform;
         carscript = GetComponent<CarController>();
         flag = false;
 
@@ -287,7 +286,7 @@ public class CarController : MonoBehaviour
             if (touchCount == 0)
             {
                 // To stop a car while the touch is end ( on mobile only )
-                if (platform == 11 || platform == 8)
+                if (platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer)
                 {
                     power = 0;
                     brake = 0;
@@ -301,7 +300,7 @@ public class CarController : MonoBehaviour
             // Gas follows the held button and is rechecked every frame, while brake, lift and gear
             // react once per click. Releasing over a pad clears both flags. Releasing elsewhere
             // leaves them as they were.
-            if (platform == 0 || platform == 7)
+            if (platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.WindowsEditor)
             {
                 ray = hcamera.ScreenPointToRay(Input.mousePosition);
 
