@@ -19,18 +19,18 @@ public class Detection : MonoBehaviour
     {
 
         // body's collider is switched off while the van is inside a zone and on again when it leaves.
-        if (collision.GetComponent<Collider>().tag == "BarriorEmptyObject")
+        if (collision.tag == "BarriorEmptyObject")
         {
             Barrior.GetComponent<Animation>().Play("BarriorUP");
             body.GetComponent<Collider>().enabled = false;
         }
-        if (collision.GetComponent<Collider>().tag == "Jail1BarriorEmptyObject")
+        if (collision.tag == "Jail1BarriorEmptyObject")
         {
             BostalJailBarrior.GetComponent<Animation>().Play("Jail1BrriorUp");
             body.GetComponent<Collider>().enabled = false;
         }
 
-        if (collision.GetComponent<Collider>().tag == "Jail2BarriorEmptyObject")
+        if (collision.tag == "Jail2BarriorEmptyObject")
         {
             CentralJailBarrior.GetComponent<Animation>().Play("Jail2BrriorUp");
             body.GetComponent<Collider>().enabled = false;
@@ -39,18 +39,18 @@ public class Detection : MonoBehaviour
 
     private void OnTriggerExit(Collider col)
     {
-        if (col.GetComponent<Collider>().tag == "BarriorEmptyObject")
+        if (col.tag == "BarriorEmptyObject")
         {
             Barrior.GetComponent<Animation>().Play("BarriorDown");
             body.GetComponent<Collider>().enabled = true;
         }
-        if (col.GetComponent<Collider>().tag == "Jail1BarriorEmptyObject")
+        if (col.tag == "Jail1BarriorEmptyObject")
         {
             BostalJailBarrior.GetComponent<Animation>().Play("Jail1BrriorDown");
             body.GetComponent<Collider>().enabled = true;
         }
 
-        if (col.GetComponent<Collider>().tag == "Jail2BarriorEmptyObject")
+        if (col.tag == "Jail2BarriorEmptyObject")
         {
             CentralJailBarrior.GetComponent<Animation>().Play("Jail2BrriorDown");
             body.GetComponent<Collider>().enabled = true;

@@ -21,7 +21,7 @@ public class GamePlay : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (isJumpStarted) {
-						SelectedAnimal.GetComponent<CharacterController>().transform.Translate(SelectedAnimal.transform.up * Time.deltaTime * jumpHeight);
+						SelectedAnimal.transform.Translate(SelectedAnimal.transform.up * Time.deltaTime * jumpHeight);
 						SelectedAnimal.GetComponent<CharacterController>().Move(SelectedAnimal.transform.forward * jumpForward * Time.deltaTime);
 		}
 	}

@@ -73,13 +73,13 @@ public class ParrallelParking : MonoBehaviour {
 		void OnTriggerStay(Collider col) {
 		// OnTriggerStay fires every physics step while overlapping. Turning parkingObj1 off below
 		// makes this branch run only once.
-		if(isActiveParking && col.GetComponent<Collider>().gameObject == parkingObj1)
+		if(isActiveParking && col.gameObject == parkingObj1)
 		{
 				controlsOff();
 				GetComponent<Rotation>().enabled = false;
 				StopSteer = false;
-				parkingObj1.gameObject.SetActive(false);
-				parkingObj.gameObject.SetActive(true);
+				parkingObj1.SetActive(false);
+				parkingObj.SetActive(true);
 				// The arrow and the second-stage angle test now aim at the final spot.
 				Target = parkingObj.transform;
 				// Kinematic keeps physics from moving the van while it unloads.
@@ -100,7 +100,7 @@ public class ParrallelParking : MonoBehaviour {
 					carObj.GetComponent<Detection>().rightside.GetComponent<Collider>().enabled=true;
 					carObj.GetComponent<Detection>().frontside.GetComponent<Collider>().enabled=true;
 		}
-		if(isActiveParkingEnd && col.GetComponent<Collider>().gameObject == parkingObj)
+		if(isActiveParkingEnd && col.gameObject == parkingObj)
 	{
 		controlsOff();
 		GetComponent<Rotation>().enabled = false;
@@ -114,7 +114,7 @@ public class ParrallelParking : MonoBehaviour {
 		person.transform.position = referance.transform.position;
 		person.transform.rotation = referance.transform.rotation;
 		// Turning the spot off ends the trigger, so this branch runs once.
-		parkingObj.gameObject.SetActive(false);
+		parkingObj.SetActive(false);
 		carObj.transform.GetComponent<Rigidbody>().isKinematic = true;
 		Rotation.stopsteer = false;
 		Camera.main.GetComponent<GameDialogs>().innerCamera.SetActive(false);

@@ -94,17 +94,17 @@ public class indicatorControl : MonoBehaviour {
 	 void OnTriggerEnter(Collider col) {
 		// The trigger's name picks which turn sign is visible. Any other name leaves the signs as
 		// they are.
-		if (col.GetComponent<Collider>().name=="TurnLeft") {
+		if (col.name=="TurnLeft") {
 			
 			turnRight.gameObject.SetActive(false);
 			turnLeft.gameObject.SetActive(true);
 		}
-		if (col.GetComponent<Collider>().name=="TurnRight") {
+		if (col.name=="TurnRight") {
 			turnLeft.gameObject.SetActive(false);
 			turnRight.gameObject.SetActive(true);
 			
 		}
-		if (col.GetComponent<Collider>().name=="TurnLefts") {
+		if (col.name=="TurnLefts") {
 			turnLeft.gameObject.SetActive(false);
 			turnRight.gameObject.SetActive(false);
 			turnLeftss.gameObject.SetActive(false);
@@ -112,7 +112,7 @@ public class indicatorControl : MonoBehaviour {
 			turnLeftss.gameObject.SetActive(false);
 			
 		}
-		if (col.GetComponent<Collider>().name=="TurnLeftss") {
+		if (col.name=="TurnLeftss") {
 			turnLeft.gameObject.SetActive(false);
 			turnRight.gameObject.SetActive(false);
 			turnLeftss.gameObject.SetActive(true);
