@@ -145,7 +145,6 @@ public class GameDialogs : MonoBehaviour
         {
             GameObject.FindWithTag("joystick").GetComponent<EasyJoystick>().enabled = false;
             GameObject.FindWithTag("stuntButton").GetComponent<EasyButton>().enabled = false;
-            GameObject.FindWithTag("stuntButton").GetComponent<EasyButton>().enabled = false;
 
             tunnelCamera.SetActive(false);
             ShowAdd();

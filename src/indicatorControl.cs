@@ -109,7 +109,6 @@ public class indicatorControl : MonoBehaviour {
 			turnRight.gameObject.SetActive(false);
 			turnLeftss.gameObject.SetActive(false);
 			turnLefts.gameObject.SetActive(true);
-			turnLeftss.gameObject.SetActive(false);
 			
 		}
 		if (col.name=="TurnLeftss") {
