@@ -241,9 +241,9 @@ public class CarController : MonoBehaviour
         soundPlay = true;
     }
 
-    public void isGameStarted(bool temp)
+    public void isGameStarted(bool started)
     {
-        isGameStart = temp;
+        isGameStart = started;
     }
 
     public void Default()

@@ -15,22 +15,22 @@ public class Detection : MonoBehaviour
 
     private void Update() { }
 
-    private void OnTriggerEnter(Collider collision)
+    private void OnTriggerEnter(Collider col)
     {
 
         // body's collider is switched off while the van is inside a zone and on again when it leaves.
-        if (collision.tag == "BarriorEmptyObject")
+        if (col.tag == "BarriorEmptyObject")
         {
             Barrior.GetComponent<Animation>().Play("BarriorUP");
             body.GetComponent<Collider>().enabled = false;
         }
-        if (collision.tag == "Jail1BarriorEmptyObject")
+        if (col.tag == "Jail1BarriorEmptyObject")
         {
             BostalJailBarrior.GetComponent<Animation>().Play("Jail1BrriorUp");
             body.GetComponent<Collider>().enabled = false;
         }
 
-        if (collision.tag == "Jail2BarriorEmptyObject")
+        if (col.tag == "Jail2BarriorEmptyObject")
         {
             CentralJailBarrior.GetComponent<Animation>().Play("Jail2BrriorUp");
             body.GetComponent<Collider>().enabled = false;

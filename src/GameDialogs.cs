@@ -58,7 +58,7 @@ public class GameDialogs : MonoBehaviour
     void Start()
     {
         isShow = true;
-        Rotation.stopsteer = true;
+        Rotation.canSteer = true;
         btn_Paused = GameObject.Find("ForkLifterControls/PauseButton");
 
         levelcomplete = Resources.Load<AudioClip>("Sounds/LevelComplete");
@@ -149,7 +149,7 @@ public class GameDialogs : MonoBehaviour
             tunnelCamera.SetActive(false);
             ShowAdd();
 
-            Rotation.stopsteer = false;
+            Rotation.canSteer = false;
             Time.timeScale = 0;
             TimeController.isGamePaused = true;
             failed.SetActive(true);
@@ -162,27 +162,27 @@ public class GameDialogs : MonoBehaviour
         }
     }
 
-    public void Dia_Paused(bool a)
+    public void Dia_Paused(bool pause)
     {
         if (isShow)
         {
-            if (a)
+            if (pause)
             {
                 ShowAdd();
                 Time.timeScale = 0;
             }
 
 
-            TimeController.isGamePaused = a;
+            TimeController.isGamePaused = pause;
             Debug.Log("pause");
             // Pausing clears the static steer flag; resuming sets it again.
-            Rotation.stopsteer = !a;
-            paused.SetActive(a);
+            Rotation.canSteer = !pause;
+            paused.SetActive(pause);
             GameObject.FindWithTag("joystick").GetComponent<EasyJoystick>().enabled = false;
             GameObject.FindWithTag("stuntButton").GetComponent<EasyButton>().enabled = false;
 
             tunnelCamera.SetActive(false);
-            DisableVehControls(!a);
+            DisableVehControls(!pause);
             GetComponent<AudioSource>().PlayOneShot(btnPressed);
             btn_Paused.SetActive(false);
             // Clearing isShow here means Btn_Resume must set it true before calling
@@ -236,11 +236,11 @@ public class GameDialogs : MonoBehaviour
     /// <summary>
     /// Despite the name, this only shows (true) or hides (false) the two time texts.
     /// </summary>
-    public void DisableVehControls(bool a)
+    public void DisableVehControls(bool show)
     {
 
-        timefail.gameObject.SetActive(a);
-        timesuccess.gameObject.SetActive(a);
+        timefail.gameObject.SetActive(show);
+        timesuccess.gameObject.SetActive(show);
 
     }
 
@@ -311,7 +311,7 @@ public class GameDialogs : MonoBehaviour
         PoliceCameraViewDisable.isCamera = false;
         Application.LoadLevel(Application.loadedLevel);
         GetComponent<AudioSource>().PlayOneShot(btnPressed);
-        Rotation.stopsteer = false;
+        Rotation.canSteer = false;
 
 
     }

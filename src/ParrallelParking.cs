@@ -116,7 +116,7 @@ public class ParrallelParking : MonoBehaviour {
 		// Turning the spot off ends the trigger, so this branch runs once.
 		parkingObj.SetActive(false);
 		carObj.transform.GetComponent<Rigidbody>().isKinematic = true;
-		Rotation.stopsteer = false;
+		Rotation.canSteer = false;
 		Camera.main.GetComponent<GameDialogs>().innerCamera.SetActive(false);
 		Camera.main.GetComponent<SmoothFollow>().target = joystick.transform;
 		Camera.main.GetComponent<SmoothFollow>().distance = 1.34f;

@@ -13,7 +13,7 @@ public class PoliceCameraViewDisable : MonoBehaviour {
 
 		// Invoke counts scaled time, so this wait does not advance while Time.timeScale is 0.
 		Invoke ("DisablePoliceFollowCamera", 3.5f );
-		Rotation.stopsteer = false;
+		Rotation.canSteer = false;
 	}
 	
 	// Update is called once per frame
@@ -25,6 +25,6 @@ public class PoliceCameraViewDisable : MonoBehaviour {
 		PoliceFollowCamera.gameObject.SetActive (false);
 		// Setting this flag lets GameDialogs open the pause dialog on Escape.
 		isCamera = true;
-		Rotation.stopsteer = true;
+		Rotation.canSteer = true;
 	}
 }

@@ -12,7 +12,7 @@ public class Rotation : MonoBehaviour
     /// True while the player may steer. GameDialogs, PoliceCameraViewDisable and ParrallelParking
     /// set it.
     /// </summary>
-    public static bool stopsteer = true;
+    public static bool canSteer = true;
     public GameObject wheel;
     public float maxAngle = 270.0f;
     // Degrees per second at which a released wheel turns back.
@@ -28,7 +28,7 @@ public class Rotation : MonoBehaviour
 
     void Update()
     {
-        if (!stopsteer)
+        if (!canSteer)
         {
             return;
         }

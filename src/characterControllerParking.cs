@@ -11,7 +11,7 @@ public class characterControllerParking : MonoBehaviour
     public GameObject leftDoorPrisonVan;
     public GameObject RightDoorPrisonVan;
     public GameObject PrisonVanSlide;
-    bool hitppp=true;
+    bool isFirstParkingHit=true;
     private void Start(){}
 
     private void Update(){}
@@ -31,14 +31,14 @@ public class characterControllerParking : MonoBehaviour
         {
             Debug.Log(hit.gameObject.tag);
         }
-        // The hit repeats every frame of contact, and hitppp lets only the first one schedule
-        // coRotuine.
-        if (hit.gameObject.tag == "characterParking" && hitppp)
+        // The hit repeats every frame of contact, and isFirstParkingHit lets only the first one
+        // schedule ReturnControlToVan.
+        if (hit.gameObject.tag == "characterParking" && isFirstParkingHit)
         {
             Debug.Log("character parking*****************");
             // Must match the method name exactly, since Invoke resolves it by string.
-            Invoke("coRotuine", 1.3f);
-            hitppp = false;
+            Invoke("ReturnControlToVan", 1.3f);
+            isFirstParkingHit = false;
         }
 
         // There is no one-shot guard here, so each frame of contact replays the door animations
@@ -64,7 +64,7 @@ public class characterControllerParking : MonoBehaviour
         }
     }
 
-    void coRotuine()
+    void ReturnControlToVan()
     {
         controlsOn();
 

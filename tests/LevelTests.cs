@@ -102,10 +102,10 @@ public class LevelTests : Play
     {
         Start(6, 209);
         Assert.True(Active("PoliceCamera"));
-        Assert.False(Rotation.stopsteer || PoliceCameraViewDisable.isCamera);
+        Assert.False(Rotation.canSteer || PoliceCameraViewDisable.isCamera);
         Run("frames 1");
         Assert.False(Active("PoliceCamera"));
-        Assert.True(Rotation.stopsteer && PoliceCameraViewDisable.isCamera);
+        Assert.True(Rotation.canSteer && PoliceCameraViewDisable.isCamera);
     }
 
     [Fact]

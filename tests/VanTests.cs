@@ -167,7 +167,7 @@ public class VanTests : Play
         Run("place Van 8 0 86.2 0", "frames 1", "stay Van Parking2");
         Assert.True(Active("Prisoner") && Active("PrisonerZone2"));
         Assert.Equal(new Vector3(3, 0, 80), Obj("Prisoner").transform.position);
-        Assert.False(Rotation.stopsteer);
+        Assert.False(Rotation.canSteer);
         Run("hit Prisoner PrisonerZone2");
         Assert.True(Active("Success"));
         Assert.Equal("prisonVanDoorleftCloseAnim", Get<Animation>("LeftDoor").playing);
