@@ -30,7 +30,7 @@ public class LevelSelection : MonoBehaviour {
 		// levelOpen children, and each needs at least two children.
 		for (int i =0; i<levelOpen; i++) {
 			
-			levels.transform.GetChild(i).transform.GetChild(1).gameObject.SetActive(false);
+			levels.transform.GetChild(i).GetChild(1).gameObject.SetActive(false);
 		}
 		UnityEngine.Advertisements.Advertisement.Show();
 
